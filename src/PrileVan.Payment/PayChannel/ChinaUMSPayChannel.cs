@@ -17,6 +17,9 @@ namespace PrileVan.Payment.PayChannel
 
         //正式环境
         private const string HOST = "https://api-mop.chinaums.com";
+
+        //网关地址，默认正式环境
+        public string Host { get; set; } = HOST;
         
 
         public void InitApp(string appId, string appKey)
@@ -67,7 +70,7 @@ namespace PrileVan.Payment.PayChannel
 
         private async Task<OUT> ExecuteRequest<OUT>(string path, object inputDto)
         {
-            var url = HOST + path;
+            var url = Host + path;
             var request = JsonConvert.SerializeObject(inputDto, new JsonSerializerSettings
             {
                 NullValueHandling = NullValueHandling.Ignore
