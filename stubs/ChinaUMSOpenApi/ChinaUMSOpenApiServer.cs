@@ -238,7 +238,14 @@ namespace ChinaUMSOpenApi
                 merchantOrderId = trade.MerchantOrderId,
                 orderId = trade.OrderId
             });
-            answer[trade.Original == null ? "refundedAmount" : "refundAmonunt"] = trade.Original == null ? trade.RefundedAmount : trade.Amount;
+            if (trade.Original == null)
+            {
+                answer["refundedAmount"] = trade.RefundedAmount;
+            }
+            else
+            {
+                answer["refundAmonunt"] = trade.Amount;
+            }
             return answer;
         }
 
@@ -384,8 +391,12 @@ namespace ChinaUMSOpenApi
             {
                 return new { respCode = "06000002", respDesc = "开始时间不能晚于结束时间" };
             }
-            var rows = trades.Where(t => (string.IsNullOrEmpty(begin) || string.CompareOrdinal(t.Time.ToString(format), begin) >= 0)
-                && (string.IsNullOrEmpty(end) || string.CompareOrdinal(t.Time.ToString(format), end) <= 0)).ToList();
+            var rows = trades.Where(t =>
+            {
+                string time = t.Time.ToString(format);
+                return (string.IsNullOrEmpty(begin) || string.CompareOrdinal(time, begin) >= 0)
+                    && (string.IsNullOrEmpty(end) || string.CompareOrdinal(time, end) <= 0);
+            }).ToList();
             int pageIdx = Math.Max(1, (int?)request["pageIdx"] ?? 1);
             int pageSize = Math.Max(1, (int?)request["pageSize"] ?? 100);
             return new
