@@ -165,6 +165,7 @@ namespace ChinaUMSOpenApi
 
         private Trade Record(string merchantCode, string terminalCode, string merchantOrderId, int amount, Trade original)
         {
+            var time = DateTime.Now;
             var trade = new Trade
             {
                 MerchantCode = merchantCode,
@@ -173,8 +174,8 @@ namespace ChinaUMSOpenApi
                 Amount = amount,
                 Original = original,
                 Paid = original != null,
-                Time = DateTime.Now,
-                OrderId = DateTime.Now.ToString("yyyyMMdd") + (++_serial).ToString("D12"),
+                Time = time,
+                OrderId = time.ToString("yyyyMMdd") + (++_serial).ToString("D12"),
                 RetrievalRefNum = _serial.ToString("D16")
             };
             _trades.Add(trade);
