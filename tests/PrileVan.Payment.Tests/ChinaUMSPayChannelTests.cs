@@ -183,6 +183,8 @@ namespace PrileVan.Payment.Tests
         public async Task TokenIsRenewedWhenTheGatewayForgetsIt()
         {
             Assert.True((await _channel.SubmitPayAsync(Order("898000000000007", 100))).IsResultSuccess);
+            //另一个应用不能沿用本应用的token
+            Assert.False((await _gateway.Channel(GatewayFixture.AppKey, "other-app").SubmitPayAsync(Order("898000000000007", 100))).IsResultSuccess);
 
             _gateway.Restart();
             Assert.True((await _channel.SubmitPayAsync(Order("898000000000007", 100))).IsResultSuccess);
@@ -190,6 +192,32 @@ namespace PrileVan.Payment.Tests
             _gateway.Restart();
             var result = await _gateway.Channel("wrong-app-key").SubmitPayAsync(Order("898000000000007", 100));
             Assert.False(result.IsResultSuccess);
+        }
+
+        [Fact]
+        public async Task GetTokenRenewsAnExpiredTokenAndRetriesWhenTheGatewayIsDown()
+        {
+            var context = new OpenApiContext
+            {
+                AppId = GatewayFixture.AppId,
+                AppKey = GatewayFixture.AppKey,
+                ConfigBean = new ConfigBean(),
+                OpenServUrl = _gateway.Host + "/",
+                CurrentToken = new TokenResponse { accessToken = "expired", effectTime = DateTime.Now.AddHours(-2), timeout = 3600, aheadInterval = 600 }
+            };
+            Assert.NotEqual("expired", TokenUtils.getToken(context).accessToken);
+
+            context.OpenServUrl = "http://127.0.0.1:1/";
+            context.CurrentToken = null;
+            Assert.Null(TokenUtils.getToken(context));
+
+            //取不到token时调用失败，网关恢复后同一通道照常调用
+            var channel = _gateway.Channel(GatewayFixture.AppKey, "outage-app");
+            channel.Host = "http://127.0.0.1:1";
+            var failure = await Assert.ThrowsAsync<Exception>(() => channel.SubmitPayAsync(Order("898000000000008", 100)));
+            Assert.Equal("获取token失败", failure.Message);
+            channel.Host = _gateway.Host;
+            Assert.Equal("1000", (await channel.SubmitPayAsync(Order("898000000000008", 100))).errCode);
         }
 
         [Fact]

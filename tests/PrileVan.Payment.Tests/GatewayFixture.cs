@@ -43,10 +43,10 @@ namespace PrileVan.Payment.Tests
             Start();
         }
 
-        public ChinaUMSPayChannel Channel(string appKey = AppKey)
+        public ChinaUMSPayChannel Channel(string appKey = AppKey, string appId = AppId)
         {
             var channel = new ChinaUMSPayChannel();
-            channel.InitApp(AppId, appKey);
+            channel.InitApp(appId, appKey);
             channel.Host = Host;
             return channel;
         }

@@ -44,14 +44,18 @@ namespace PrileVan.Payment.PayChannel
             context.AppKey = _appKey;
             context.ConfigBean = config;
             context.ServiceCode = Regex.Split(url, regex, RegexOptions.IgnoreCase)[1];
-            if (!isForceRefresh && _dicTokenResponse.TryGetValue(config.Version, out tokenResponse)
+            if (!isForceRefresh && _dicTokenResponse.TryGetValue(_appId + config.Version, out tokenResponse)
                 && DateTime.Now < tokenResponse.effectTime.AddSeconds(tokenResponse.timeout))
             {
                 context.CurrentToken = tokenResponse;
                 return context;
             }
             tokenResponse = TokenUtils.getToken(context);
-            _dicTokenResponse.AddOrUpdate(config.Version, tokenResponse, (ver,orign)=> { return tokenResponse; });
+            if (tokenResponse == null)
+            {
+                throw new Exception("获取token失败");
+            }
+            _dicTokenResponse.AddOrUpdate(_appId + config.Version, tokenResponse, (ver,orign)=> { return tokenResponse; });
             context.CurrentToken = tokenResponse;
             return context;
         }

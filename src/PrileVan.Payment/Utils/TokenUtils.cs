@@ -51,7 +51,19 @@ namespace PrileVan.Payment.Utils
             var  appKey = context.AppKey;
             ConfigBean configBean = context.ConfigBean;
             var request = JsonConvert.SerializeObject(new TokenRequest(appId, appKey));
-            var result = JsonConvert.DeserializeObject<TokenResponse>(HttpUtil.PostAsync(context.OpenServUrl + configBean.Version + configBean.TokenServiceCode, Encoding.UTF8.GetBytes(request)).Result);
+            TokenResponse result;
+            try
+            {
+                result = JsonConvert.DeserializeObject<TokenResponse>(HttpUtil.PostAsync(context.OpenServUrl + configBean.Version + configBean.TokenServiceCode, Encoding.UTF8.GetBytes(request)).Result);
+            }
+            catch (Exception)
+            {
+                return null;//请求失败，由调用方重试
+            }
+            if (result == null)
+            {
+                return null;//响应为空，由调用方重试
+            }
             result.effectTime = System.DateTime.Now;
             result.timeout = result.expiresIn;
             result.aheadInterval = configBean.TokenAcquireAheadInterval;
@@ -66,7 +78,7 @@ namespace PrileVan.Payment.Utils
 
         private static bool isTokenTimeout(TokenResponse tokenBean)
         {
-            int costTime = (System.DateTime.Now - tokenBean.effectTime).Minutes;
+            int costTime = (int)(System.DateTime.Now - tokenBean.effectTime).TotalSeconds;
             int maxAvaliableTime = tokenBean.timeout - tokenBean.aheadInterval;
             return costTime > maxAvaliableTime;
         }
