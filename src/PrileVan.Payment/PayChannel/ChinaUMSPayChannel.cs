@@ -36,14 +36,14 @@ namespace PrileVan.Payment.PayChannel
             context.StartTime = DateTime.Now.ToFileTime();
             context.RequestId = Guid.NewGuid().ToString("N");
             //url 拆分，提取服务器地址、版本号、服务码
-            string regex = url.Split('/')[3];
-            context.OpenServUrl = Regex.Split(url, regex, RegexOptions.IgnoreCase)[0];
+            string version = url.Split('/')[3];
+            context.OpenServUrl = Regex.Split(url, version, RegexOptions.IgnoreCase)[0];
             context.ApiServiceUrl = url;
-            context.Version = regex;
+            context.Version = version;
             context.AppId = _appId;
             context.AppKey = _appKey;
             context.ConfigBean = config;
-            context.ServiceCode = Regex.Split(url, regex, RegexOptions.IgnoreCase)[1];
+            context.ServiceCode = Regex.Split(url, version, RegexOptions.IgnoreCase)[1];
             if (!isForceRefresh && _dicTokenResponse.TryGetValue(_appId + config.Version, out tokenResponse)
                 && DateTime.Now < tokenResponse.effectTime.AddSeconds(tokenResponse.timeout))
             {
