@@ -88,8 +88,7 @@ namespace PrileVan.Payment.PayChannel
                 context = this.GetOpenApiContext(url, true);
                 response = await InternalExecuteRequest(context, request);
             }
-            var result = JsonConvert.DeserializeObject<OUT>(response);
-            return result;
+            return JsonConvert.DeserializeObject<OUT>(response);
         }
 
         /// <summary>
