@@ -15,12 +15,12 @@ namespace PrileVan.Payment.Utils
             byte[] sourceBytes = Encoding.Default.GetBytes(signSrc);
             HashAlgorithm hashAlgorithm = new System.Security.Cryptography.SHA1CryptoServiceProvider();
             byte[] signBytes = hashAlgorithm.ComputeHash(sourceBytes);
-            StringBuilder StringBuilder = new StringBuilder();
+            StringBuilder signHex = new StringBuilder();
             foreach (byte b in signBytes)
             {
-                StringBuilder.AppendFormat("{0:x2}", b);
+                signHex.AppendFormat("{0:x2}", b);
             }
-            return StringBuilder.ToString();
+            return signHex.ToString();
         }
 
         public static TokenResponse getToken(OpenApiContext context)
